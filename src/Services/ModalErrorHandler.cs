@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Messaging;
-using WELNOVEX.Messages;
 using WELNOVEX.Utilities;
 using Microsoft.Maui.Controls;
 

@@ -1,32 +1,21 @@
-using CommunityToolkit.Maui.Converters;
 using System.Text.Json;
 using System.Net.Http.Headers;
 using System.Threading.Channels;
 using WELNOVEX.Utilities;
-using WELNOVEX.Core;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Controls;
 using WELNOVEX.Services;
-using WELNOVEX.Services.HardWareExtra;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using System.IO.Compression;
-using WELNOVEX.Helpers;
-using WELNOVEX.Themes;
-using WELNOVEX.ViewsModels;
 using WELNOVEX.MaterialDesign;
 using Microsoft.Maui.Graphics.Text;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using SView = Microsoft.Maui.Controls.View;
 using SColor = Microsoft.Maui.Graphics.Color;
-using static WELNOVEX.Services.DatabaseServices;
-using static WELNOVEX.Utilities.WebSocketServices;
-using static WELNOVEX.Services.ClasseTools;
-using System.Runtime.InteropServices.WindowsRuntime;
-using WinRT;
 namespace WELNOVEX.Views;
 
 public partial class CommandDetailPage : ContentPage

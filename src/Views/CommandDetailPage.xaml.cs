@@ -11,6 +11,7 @@ namespace WELNOVEX.Views
         {
             _vm = vmodel;
             InitializeComponent();
+            WinDetailsView.ItemTemplate = new DataTemplate(new TicketAmountTemplate().LoadDataTemplate);
 
             // BindingContext is set after InitializeComponent, so XAML bindings resolve against
             // this view model instance.

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using WELNOVEX.ViewModels;
 
 namespace WELNOVEX.Views;

@@ -16,7 +16,7 @@ public abstract class BaseClientService {
     private readonly IHttpClientFactory _httpClientFactory;
     protected readonly HttpClient _client;
     protected readonly JsonSerializerOptions _options;
-    private const string BASE_URL = "http://api.service.example/api";
+    public const string BASE_URL = "http://api.service.example/api";
 
     public BaseClientService(IHttpClientFactory httpClientFactory)
     {

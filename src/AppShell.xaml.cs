@@ -1,0 +1,9 @@
+namespace WELNOVEX;
+
+public partial class AppShell : Shell
+{
+    public AppShell()
+    {
+        InitializeComponent();
+    }
+}
