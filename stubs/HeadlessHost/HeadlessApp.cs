@@ -131,13 +131,16 @@ public sealed class HeadlessApp
         {
             switch (parts[0])
             {
-                case "type" when Target() is Entry entry:
+                case "type":
+                    if (Target() is not Entry entry) return "? that is not an entry";
                     entry.Text = parts.ElementAtOrDefault(2) ?? "";
                     return null;
-                case "pick" when Target() is Picker picker:
+                case "pick":
+                    if (Target() is not Picker picker) return "? that is not a picker";
                     picker.SelectedIndex = int.Parse(parts[2]);
                     return null;
-                case "check" when Target() is CheckBox box:
+                case "check":
+                    if (Target() is not CheckBox box) return "? that is not a check box";
                     box.IsChecked = !box.IsChecked;
                     return null;
                 case "tap":
@@ -186,7 +189,7 @@ public sealed class HeadlessApp
         var text = new StringBuilder();
         var page = TopPage;
         text.AppendLine($"== {page.Title} ({page.GetType().Name})");
-        if (Window.Page is Shell shell && page == shell.CurrentPage)
+        if (Window.Page is Shell shell && shell.Navigation.ModalStack.Count == 0)
         {
             text.AppendLine("tabs: " + string.Join(" | ", shell.CurrentItem.Items.Select((s, i) => $"{i + 1} {s.Title}{(s == shell.CurrentItem.CurrentItem ? "*" : "")}")));
         }
@@ -222,7 +225,8 @@ public sealed class HeadlessApp
                 text.AppendLine($"{Number(box)}check ({hint}): {(box.IsChecked ? "[x]" : "[ ]")}");
                 return;
             case Button button:
-                text.AppendLine($"{Number(button)}button \"{button.Text}\"{(button.IsEnabled ? "" : " (disabled)")}");
+                var caption = string.IsNullOrEmpty(button.Text) && button.ImageSource is FontImageSource icon ? $"icon {(int)icon.Glyph[0]:X4}" : button.Text;
+                text.AppendLine($"{Number(button)}button \"{caption}\"{(button.IsEnabled ? "" : " (disabled)")}");
                 return;
             case CollectionView list:
                 if (list.Header is View header) Describe(header, text, indent, null);
