@@ -33,8 +33,12 @@ public sealed class AppSession : IDisposable
     /// <summary>
     /// Starts the app again on the same saved preferences, as after quitting it.
     /// </summary>
-    public void Restart()
+    public void Restart(bool signedOut = false)
     {
+        if (signedOut)
+        {
+            foreach (var file in Directory.GetFiles(_folder)) File.Delete(file);
+        }
         App = HeadlessApp.Start(_folder);
         Screen = App.Screen();
     }
@@ -57,6 +61,17 @@ public sealed class AppSession : IDisposable
 
     public string TapItem(int item) => Run($"tap {Find("tap area", item)}");
 
+    /// <summary>
+    /// Taps the list item that shows the given text.
+    /// </summary>
+    public string TapItem(string text)
+    {
+        var items = Screen.Split("-- item ").Skip(1).ToList();
+        return TapItem(items.FindIndex(block => block.Contains(text)) + 1);
+    }
+
+    public string Check(string hint) => Run($"check {Find($@"check \({Regex.Escape(hint)}\)")}");
+
     public string Pick(string hint, string choice, int occurrence = 1)
     {
         var line = Regex.Match(Screen, $@"\[(\d+)\] picker \({Regex.Escape(hint)}\).*\[(.*)\]");
@@ -68,6 +83,7 @@ public sealed class AppSession : IDisposable
 
     public string SignIn(string phone, string password)
     {
+        if (!Screen.Contains("(LoginPage)")) Restart(signedOut: true);
         Type("Telephone", phone);
         Type("Mot de Passe", password);
         return Tap("Connexion");
