@@ -120,6 +120,15 @@ public sealed class HeadlessApp
         return (outcome == null ? "" : outcome + Environment.NewLine) + Screen();
     }
 
+    /// <summary>
+    /// Runs code on the UI thread, as the app's own code runs, and waits until the app is idle.
+    /// </summary>
+    public void Do(Action action)
+    {
+        Ui.Invoke(() => { action(); return true; });
+        Settle();
+    }
+
     string Act(string command)
     {
         var parts = command.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
