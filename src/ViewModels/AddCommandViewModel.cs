@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using WELNOVEX.Models.ApiModels;
 using WELNOVEX.Models.ApiModels.Dto;
 using WELNOVEX.Models.ApiModels.Models;
+using WELNOVEX.Services;
 using WELNOVEX.Services.WebApi;
 using WELNOVEX.Utilities;
 
@@ -41,12 +42,12 @@ public class AddCommandViewModel : BaseViewModel
     readonly ITicketOrdersService _ticketOrdersService;
     readonly IAccountsService _accountsService;
 
-    public AddCommandViewModel(ITicketOrdersService ticketOrdersService, IAccountsService accountsService)
+    public AddCommandViewModel(ITicketOrdersService ticketOrdersService, IAccountsService accountsService, IErrorHandler errorHandler)
     {
         _ticketOrdersService = ticketOrdersService;
         _accountsService = accountsService;
         AddCommand = new Command(async () => await AddAsync());
-        LoadEntitiesAsync().FireAndForgetSafeAsync();
+        LoadEntitiesAsync().FireAndForgetSafeAsync(errorHandler);
     }
 
     async Task LoadEntitiesAsync()

@@ -1,58 +1,32 @@
 using WELNOVEX.Models.ApiModels.Dto;
 using WELNOVEX.Models.ApiModels.Models;
 using WELNOVEX.Services.WebApi;
-using WELNOVEX.Utilities;
 
 namespace WELNOVEX.ViewModels;
 
-public class PlatformDetailsViewModel : BaseViewModel
+public class PlatformDetailsViewModel : EntityDetailsViewModel<PlatformDto>
 {
-    public EntityDto CurrentEntity { get; set; }
-
-    PlatformDto _details;
-    public PlatformDto Details
-    {
-        get { return _details; }
-        set { _details = value; OnPropertyChanged(nameof(Details)); }
-    }
-
-    public Command LoadDetailsCommand { get; set; }
-    public Command UpdateCommand { get; set; }
-
     readonly IPlatformsService _platformsService;
 
     public PlatformDetailsViewModel(IPlatformsService platformsService)
     {
         _platformsService = platformsService;
-        LoadDetailsCommand = new Command(async () => await LoadDetailsAsync());
-        UpdateCommand = new Command(async () => await UpdateAsync());
     }
 
-    public async Task LoadDetailsAsync()
-    {
-        var response = await _platformsService.GetPlatformDetailsAsync(CurrentEntity.Id);
-        if (response.Success && response.Body != null)
-        {
-            Details = response.Body;
-        }
-        else
-        {
-            await ShowErrorAsync(response);
-        }
-    }
+    protected override Task<ApiResponse<PlatformDto>> GetDetailsAsync(EntityDto entity) =>
+        _platformsService.GetPlatformDetailsAsync(entity.Id);
 
-    public async Task UpdateAsync()
+    protected override async Task<ApiResponse> SaveDetailsAsync(PlatformDto details)
     {
         var model = new UpdatePlatformModel
         {
-            DisplayName = Details.DisplayName,
-            PhoneNumber = Details.PhoneNumber,
-            Description = Details.Description,
-            Email = Details.Email,
-            MinTicketAmount = Details.MinTicketAmount,
-            MaxTicketAmount = Details.MaxTicketAmount
+            DisplayName = details.DisplayName,
+            PhoneNumber = details.PhoneNumber,
+            Description = details.Description,
+            Email = details.Email,
+            MinTicketAmount = details.MinTicketAmount,
+            MaxTicketAmount = details.MaxTicketAmount
         };
-        var response = await _platformsService.UpdatePlatformAsync(model, Details.Id);
-        await ShowResultAsync(response, "Update");
+        return await _platformsService.UpdatePlatformAsync(model, details.Id);
     }
 }
