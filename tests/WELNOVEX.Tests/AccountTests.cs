@@ -34,10 +34,11 @@ public class AccountTests
         Assert.DoesNotContain("] Seller", s.Screen);
 
         s.Type("Saisissez le nom de l entite", "");
-        s.Store.Entity(s.Store.Entities.Single(e => e.Key == "player").Id).DisplayName = "Joueur Renomme";
+        Assert.Contains("Caissier Nord", s.Screen);
+        s.Store.Users.Single(u => u.PhoneNumber == "690000005").DisplayName = "Caissier Renomme";
         s.Tap("Rafraichir");
-        Assert.DoesNotContain("Joueur Renomme", s.Screen);
-        Assert.Contains("Joueur Un", s.Screen);
+        Assert.Contains("Caissier Renomme", s.Screen);
+        Assert.DoesNotContain("Caissier Nord", s.Screen);
     }
 
     [Fact]
