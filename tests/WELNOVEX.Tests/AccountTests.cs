@@ -165,6 +165,8 @@ public class AccountTests
 
         s.SignIn("690000021", "DOuest#2026");
         Assert.Contains("(TicketsPage)", s.Screen);
+        s.SignIn("690000020", "Ouest#2026");
+        Assert.Contains("(TicketsPage)", s.Screen);
     }
 
     [Fact]

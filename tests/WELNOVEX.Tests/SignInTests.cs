@@ -70,9 +70,12 @@ public class SignInTests
         s.Tap("Modifier");
         Assert.Equal("Change Password: Succes", s.LastAlert);
         Assert.Contains("(TicketsPage)", s.Screen);
-        var user = s.Store.Users.Single(u => u.PhoneNumber == "690000005");
-        Assert.Equal("New#2026", user.Password);
-        Assert.False(user.RequirePasswordUpdate);
+        Assert.False(s.Store.Users.Single(u => u.PhoneNumber == "690000005").RequirePasswordUpdate);
+
+        s.SignIn("690000005", "Temp#2026");
+        Assert.Contains("(LoginPage)", s.Screen);
+        s.SignIn("690000005", "New#2026");
+        Assert.Contains("(TicketsPage)", s.Screen);
     }
 
     [Fact]
