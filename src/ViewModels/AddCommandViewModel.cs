@@ -52,15 +52,10 @@ public class AddCommandViewModel : BaseViewModel
 
     async Task LoadEntitiesAsync()
     {
-        var details = RuntimeStorage.Instance().MyParentEntityDetails ?? (await _accountsService.GetParentEntityAsync()).Body;
-        var entities = RuntimeStorage.Instance().MyEntities ?? (await _accountsService.GetMyEntitiesAsync()).Body ?? Array.Empty<EntityDtoExtension>();
-        if (details?.ParentEntity is { SubjectType: SubjectTypes.Platform or SubjectTypes.Distributor } own)
+        var (_, subjects) = await LoadAccountEntitiesAsync(_accountsService, SubjectTypes.Platform, SubjectTypes.Distributor);
+        foreach (var subject in subjects)
         {
-            MyEntities.Add(new EntityDtoExtension { Id = own.Id, DisplayName = own.DisplayName, SubjectType = own.SubjectType });
-        }
-        foreach (var entity in entities.Where(x => x.SubjectType == SubjectTypes.Platform || x.SubjectType == SubjectTypes.Distributor))
-        {
-            MyEntities.Add(entity);
+            MyEntities.Add(subject);
         }
     }
 

@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using WELNOVEX.Models.ApiModels.Dto;
+using WELNOVEX.Services.WebApi;
 using WELNOVEX.Utilities;
 
 namespace WELNOVEX.ViewModels;
@@ -34,4 +35,21 @@ public class BaseViewModel : ObservableObject, IBaseViewModel
 
     protected static Task ShowErrorAsync(ApiResponse response) =>
         AlertService.DisplayAlertAsync(Translation.Translate("Error"), response.Error ?? "");
+
+    /// <summary>
+    /// The account's own entity when it is of one of the types, then the entities of those types
+    /// below it; read from RuntimeStorage when the account page has loaded them.
+    /// </summary>
+    protected static async Task<(CurrentUserDto Details, List<EntityDtoExtension> Entities)> LoadAccountEntitiesAsync(IAccountsService accountsService, params SubjectTypes[] types)
+    {
+        var details = RuntimeStorage.Instance().MyParentEntityDetails ?? (await accountsService.GetParentEntityAsync()).Body;
+        var entities = RuntimeStorage.Instance().MyEntities ?? (await accountsService.GetMyEntitiesAsync()).Body ?? Array.Empty<EntityDtoExtension>();
+        var found = new List<EntityDtoExtension>();
+        if (details?.ParentEntity is { } own && types.Contains(own.SubjectType))
+        {
+            found.Add(new EntityDtoExtension { Id = own.Id, DisplayName = own.DisplayName, SubjectType = own.SubjectType });
+        }
+        found.AddRange(entities.Where(x => types.Contains(x.SubjectType)));
+        return (details, found);
+    }
 }

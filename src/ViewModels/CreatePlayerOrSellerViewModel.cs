@@ -68,15 +68,10 @@ public class CreatePlayerOrSellerViewModel : BaseViewModel
     /// </summary>
     public async Task LoadDistributorsAsync()
     {
-        var details = RuntimeStorage.Instance().MyParentEntityDetails ?? (await _accountsService.GetParentEntityAsync()).Body;
+        var (details, distributors) = await LoadAccountEntitiesAsync(_accountsService, SubjectTypes.Distributor);
         CurrentUser = details?.User;
-        var entities = RuntimeStorage.Instance().MyEntities ?? (await _accountsService.GetMyEntitiesAsync()).Body ?? Array.Empty<EntityDtoExtension>();
         Distributors.Clear();
-        if (details?.ParentEntity is { SubjectType: SubjectTypes.Distributor } own)
-        {
-            Distributors.Add(new EntityDtoExtension { Id = own.Id, DisplayName = own.DisplayName, SubjectType = own.SubjectType });
-        }
-        foreach (var distributor in entities.Where(x => x.SubjectType == SubjectTypes.Distributor))
+        foreach (var distributor in distributors)
         {
             Distributors.Add(distributor);
         }

@@ -547,11 +547,12 @@ public class Store
 
     public SoldTicketDto Scratch(User caller, Guid saleId)
     {
-        var ticket = SaleOf(caller, saleId).Dto.Ticket;
+        var sale = SaleOf(caller, saleId).Dto;
+        var ticket = sale.Ticket;
         if (ticket.State != TicketState.Sold) throw new ApiError("Ticket deja gratte");
         ticket.State = TicketState.Scratched;
         ticket.Status = ticket.Prize > 0 ? TicketStatus.Won : TicketStatus.Lost;
-        return SaleOf(caller, saleId).Dto;
+        return sale;
     }
 
     /// <summary>
