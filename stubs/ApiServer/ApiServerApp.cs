@@ -1,5 +1,6 @@
 // Stand-in for the app's REST back end: the routes, after the app's services (src/Services/WebApi).
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 using WELNOVEX.Models.ApiModels;
 using WELNOVEX.Models.ApiModels.Dto;
 using WELNOVEX.Models.ApiModels.Models;
@@ -20,6 +21,14 @@ public static class ApiServerApp
         {
             o.SerializerOptions.PropertyNamingPolicy = Store.Json.PropertyNamingPolicy;
             o.SerializerOptions.Converters.Add(Store.Json.Converters[0]);
+            // A ticket's prize goes out as 0 until the ticket is scratched; the store keeps the real one.
+            o.SerializerOptions.TypeInfoResolver = o.SerializerOptions.TypeInfoResolver.WithAddedModifier(t =>
+            {
+                if (t.Type != typeof(TicketDto)) return;
+                var prize = t.Properties.Single(p => p.AttributeProvider is System.Reflection.PropertyInfo { Name: nameof(TicketDto.Prize) });
+                var get = prize.Get;
+                prize.Get = x => ((TicketDto)x).State == TicketState.Scratched ? get(x) : 0m;
+            });
         });
         var app = builder.Build();
         var store = app.Services.GetRequiredService<Store>();

@@ -57,16 +57,16 @@ public class SignInTests
 
         s.Type("Mot de Passe", "nope", 1);
         s.Type("Mot de Passe", "New#2026", 2);
-        s.Type("", "USR-0005");
+        s.Type("Code", "USR-0005");
         s.Tap("Modifier");
         Assert.Equal("Erreur: Mot de passe courant incorrect", s.LastAlert);
 
         s.Type("Mot de Passe", "Temp#2026", 1);
-        s.Type("", "X");
+        s.Type("Code", "X");
         s.Tap("Modifier");
         Assert.Equal("Erreur: Code incorrect", s.LastAlert);
 
-        s.Type("", "USR-0005");
+        s.Type("Code", "USR-0005");
         s.Tap("Modifier");
         Assert.Equal("Change Password: Succes", s.LastAlert);
         Assert.Contains("(TicketsPage)", s.Screen);

@@ -52,8 +52,10 @@ public class TicketTests
     public void J11_ScratchingShowsWhetherTheTicketWon()
     {
         using var s = Buying("690000004", "Play#2026", 1);
-        s.Run("back");
         var ticket = s.Store.Sales.Single().Dto.Ticket;
+        ticket.Prize = 2500;
+        s.Run("back");
+        Assert.Matches($@"\] {ticket.Code}\n +\[\d+\] 0\n", s.Screen);
         s.Tap("Gratter");
         Assert.Contains("(ScratchPage)", s.Screen);
         Assert.Contains(ticket.Code, s.Screen);
@@ -61,13 +63,13 @@ public class TicketTests
         Assert.Contains("500 CFA", s.Screen);
 
         s.Tap("Gratter");
-        var won = ticket.Prize > 0;
-        Assert.Equal(won ? ApiTicketStatus.Won : ApiTicketStatus.Lost, ticket.Status);
-        Assert.Equal(won ? "Gratter: Vous avez gagne" : "Gratter: Desole essayez encore", s.LastAlert);
-        Assert.Contains($"] {ticket.Prize}", s.Screen);
+        Assert.Equal(ApiTicketStatus.Won, ticket.Status);
+        Assert.Equal("Gratter: Vous avez gagne", s.LastAlert);
+        Assert.Contains("] 2500", s.Screen);
         Assert.DoesNotContain("\"Gratter\"", s.Screen);
 
         s.Run("back");
+        Assert.Matches($@"\] {ticket.Code}\n +\[\d+\] 2500\n", s.Screen);
         Assert.DoesNotContain("\"Gratter\"", s.Screen);
         Assert.DoesNotContain("\"Payer\"", s.Screen);
     }
