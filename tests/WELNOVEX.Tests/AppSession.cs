@@ -89,6 +89,18 @@ public sealed class AppSession : IDisposable
         return Tap("Connexion");
     }
 
+    /// <summary>
+    /// From My tickets, opens RandomTicketPage, lists the tickets at 500 and buys the given number.
+    /// </summary>
+    public void BuyTicketsAt500(int count)
+    {
+        Tap("icon E145");
+        Pick("", "500", 1);
+        Pick("", "500", 2);
+        Tap("Rafraichir");
+        for (var i = 0; i < count; i++) Tap("Acheter");
+    }
+
     public string LastAlert => App.Alerts.LastOrDefault();
 
     public void Dispose()

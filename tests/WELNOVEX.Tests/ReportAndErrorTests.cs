@@ -10,12 +10,7 @@ public class ReportAndErrorTests
     {
         using var s = new AppSession();
         s.SignIn("690000003", "Sell#2026");
-        s.Tap("icon E145");
-        s.Pick("", "500", 1);
-        s.Pick("", "500", 2);
-        s.Tap("Rafraichir");
-        s.Tap("Acheter");
-        s.Tap("Acheter");
+        s.BuyTicketsAt500(2);
         s.Run("back");
         s.Run("tab 4");
         Assert.Contains("(PreviewReportPage)", s.Screen);

@@ -6,17 +6,13 @@ namespace WELNOVEX.Tests;
 public class TicketTests
 {
     /// <summary>
-    /// Signs in and buys the given number of tickets at 500 from RandomTicketPage.
+    /// Signs in and buys the given number of tickets at 500.
     /// </summary>
     static AppSession Buying(string phone, string password, int count)
     {
         var s = new AppSession();
         s.SignIn(phone, password);
-        s.Tap("icon E145");
-        s.Pick("", "500", 1);
-        s.Pick("", "500", 2);
-        s.Tap("Rafraichir");
-        for (var i = 0; i < count; i++) s.Tap("Acheter");
+        s.BuyTicketsAt500(count);
         return s;
     }
 
@@ -81,11 +77,7 @@ public class TicketTests
         foreach (var ticket in s.Store.Tickets) ticket.Amount = ticket.Prize > 0 ? 500 : 100;
         var seller = s.Store.Entities.Single(e => e.Key == "seller");
         s.SignIn("690000003", "Sell#2026");
-        s.Tap("icon E145");
-        s.Pick("", "500", 1);
-        s.Pick("", "500", 2);
-        s.Tap("Rafraichir");
-        s.Tap("Acheter");
+        s.BuyTicketsAt500(1);
         s.Run("back");
         var prize = s.Store.Sales.Single().Dto.Ticket.Prize;
         s.Tap("Gratter");
