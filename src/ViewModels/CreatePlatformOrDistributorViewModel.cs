@@ -130,6 +130,11 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
 
     private async Task CreatePlatformAsync()
     {
+        if (SelectedCountry == null || SelectedCurrency == null)
+        {
+            await AlertService.DisplayAlertAsync(Translation.Translate("Error"), "Les champs ne doivent pas etre null");
+            return;
+        }
         // Build request model
         CreatePlatformModel model = new CreatePlatformModel()
         {
@@ -164,6 +169,11 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
 
     private async Task CreateDistributorAsync()
     {
+        if (SelectedCountry == null || SelectedCurrency == null || SelectedPlatform == null)
+        {
+            await AlertService.DisplayAlertAsync(Translation.Translate("Error"), "Les champs ne doivent pas etre null");
+            return;
+        }
         // Build request model
         CreateDistributorModel model = new CreateDistributorModel()
         {

@@ -138,6 +138,8 @@ public class AccountTests
     {
         using var s = AccountOf("690000001", "Plat#2026");
         s.Tap("Platforme/Distributeur");
+        s.Tap("Plateforme");
+        Assert.Equal("Erreur: Les champs ne doivent pas etre null", s.LastAlert);
         s.Pick("Pays", "Senegal");
         s.Pick("Monaie", "XOF");
         s.Type("Titre", "Plateforme Ouest");
@@ -153,9 +155,11 @@ public class AccountTests
 
         s.Run("back");
         s.Tap("Platforme/Distributeur");
-        s.Pick("Platforme", "Plateforme Ouest");
         s.Pick("Pays", "Senegal");
         s.Pick("Monaie", "XOF");
+        s.Tap("Distributeur");
+        Assert.Equal("Erreur: Les champs ne doivent pas etre null", s.LastAlert);
+        s.Pick("Platforme", "Plateforme Ouest");
         s.Type("Titre", "Distrib Ouest");
         s.Type("Telephone", "690000021");
         s.Type("Mot de Passe", "DOuest#2026");
