@@ -72,12 +72,12 @@ namespace WELNOVEX.Views
         }
     }
 
-    public class bu : WinningRowLoader
+    public class CustomWinningRowLoader : WinningRowLoader
     {
         protected override string RemoveCommandName => "RemoveCustomWinningCommand";
     }
 
-    public class bv : WinningRowLoader
+    public class WinningByMultiplicatorRowLoader : WinningRowLoader
     {
         protected override string RemoveCommandName => "RemoveWinningByMultiplicatorCommand";
     }

@@ -109,7 +109,7 @@ namespace WELNOVEX.Views
             };
             customWinningsView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("CustomWinnings"));
 
-            var customWinningsLoader = new bu
+            var customWinningsLoader = new CustomWinningRowLoader
             {
                 _scope0 = rootScope,
                 _scope1 = rootScope,
@@ -450,7 +450,7 @@ namespace WELNOVEX.Views
             };
             multiplicatorView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("WinningByMultiplicator"));
 
-            var multiplicatorLoader = new bv
+            var multiplicatorLoader = new WinningByMultiplicatorRowLoader
             {
                 _scope0 = rootScope,
                 _scope1 = rootScope,
