@@ -4,23 +4,6 @@ using WELNOVEX.Models.ApiModels.Models;
 namespace WELNOVEX.Services.WebApi;
 
 /// <summary>
-/// Token is pinned to zero and the rest follow by one, so reordering changes which key each member
-/// maps to.
-/// </summary>
-public enum AppConstants
-{
-    Token = 0,
-    LoginHash,
-    PasswordHash,
-    PinHash,
-    ExpiresOn,
-    LoggedOn,
-    AuthResponse,
-    PreferencesData
-}
-
-
-/// <summary>
 /// Every call returns an ApiResponse wrapper rather than the bare value.
 /// </summary>
 public interface IAccountsService

@@ -1,21 +1,3 @@
-using System.Text.Json;
-using System.Net.Http.Headers;
-using System.Threading.Channels;
-using WELNOVEX.Utilities;
-using Microsoft.Maui.Graphics;
-using Microsoft.Maui;
-using Microsoft.Maui.Layouts;
-using Microsoft.Maui.Controls;
-using WELNOVEX.Services;
-using System.Security.Cryptography.X509Certificates;
-using System.Security.Cryptography;
-using System.IO.Compression;
-using WELNOVEX.MaterialDesign;
-using Microsoft.Maui.Graphics.Text;
-using Microsoft.Maui.Controls.Shapes;
-using Microsoft.Maui.Controls.PlatformConfiguration;
-using SView = Microsoft.Maui.Controls.View;
-using SColor = Microsoft.Maui.Graphics.Color;
 namespace WELNOVEX.Views;
 
 public partial class CommandDetailPage : ContentPage
