@@ -17,18 +17,14 @@ namespace WELNOVEX.Services.WebApi
             string url = "api/accounts/authenticate";
 
             // Sends the credentials in the body as POST, keeping them out of the URL.
-            var result = await ProcessRequest<AuthTokenDto>(url, "POST", model);
-
-            return result;
+            return await ProcessRequest<AuthTokenDto>(url, "POST", model);
         }
 
         public async Task<ApiResponse<bool>> UpdateUserPasswordAsync(ResetPasswordModel model)
         {
             string url = "api/accounts/reset-password";
 
-            var result = await ProcessRequest<bool>(url, "POST", model);
-
-            return result;
+            return await ProcessRequest<bool>(url, "POST", model);
         }
 
         public async Task<ApiResponse<UserDto>> GetCurrentUserAsync()
@@ -36,9 +32,7 @@ namespace WELNOVEX.Services.WebApi
             string url = "api/accounts/current-user";
 
             // GET requests carry no body, hence null.
-            var result = await ProcessRequest<UserDto>(url, "GET", null);
-
-            return result;
+            return await ProcessRequest<UserDto>(url, "GET", null);
         }
 
         public async Task<ApiResponse<CurrentUserDto>> GetParentEntityAsync()
@@ -48,27 +42,21 @@ namespace WELNOVEX.Services.WebApi
             // path.
             string url = "/api/accounts/parent-entity";
 
-            var result = await ProcessRequest<CurrentUserDto>(url, "GET", null);
-
-            return result;
+            return await ProcessRequest<CurrentUserDto>(url, "GET", null);
         }
 
         public async Task<ApiResponse<EntityDtoExtension[]>> GetMyEntitiesAsync()
         {
             string url = "/api/accounts/my-entities";
 
-            var result = await ProcessRequest<EntityDtoExtension[]>(url, "GET", null);
-
-            return result;
+            return await ProcessRequest<EntityDtoExtension[]>(url, "GET", null);
         }
 
         public async Task<ApiResponse<DirectoryItemDto[]>> GetDirectoryItemsAsync()
         {
             string url = "/api/accounts/directory-items";
 
-            var result = await ProcessRequest<DirectoryItemDto[]>(url, "GET", null);
-
-            return result;
+            return await ProcessRequest<DirectoryItemDto[]>(url, "GET", null);
         }
     }
 }

@@ -69,44 +69,36 @@ public abstract class BaseClientService {
             switch (method)
             {
                 case "GET":
-                    var result = await _client.GetAsync(url); 
-                    return await Deserialize<T>(result);
-                case @"POST":
+                    return await Deserialize<T>(await _client.GetAsync(url));
+                case "POST":
                 {
                     // POST, PATCH and PUT refuse a null body; the exception becomes a 423 result
                     // below.
                     if (content == null) 
                         throw new Exception("content is not specified"); 
-                    MediaTypeHeaderValue mediaType = new MediaTypeHeaderValue("application/json");
                     StringContent stringContent = new StringContent(JsonSerializer.Serialize(content, _options),
-                        UTF8Encoding.UTF8, mediaType.MediaType);
-                    var response2 = await _client.PostAsync(url, stringContent); 
-                    return await Deserialize<T>(response2);   
+                        Encoding.UTF8, "application/json");
+                    return await Deserialize<T>(await _client.PostAsync(url, stringContent));
                 }
-                case @"PATCH":
+                case "PATCH":
                 {
                     if (content == null) 
                         throw new Exception("content is not specified"); 
-                    MediaTypeHeaderValue mediaType = new MediaTypeHeaderValue("application/json");
                     StringContent stringContent = new StringContent(JsonSerializer.Serialize(content, _options),
-                        UTF8Encoding.UTF8, mediaType.MediaType);
-                    var response2 = await _client.PatchAsync(url, stringContent); 
-                    return await Deserialize<T>(response2);   
+                        Encoding.UTF8, "application/json");
+                    return await Deserialize<T>(await _client.PatchAsync(url, stringContent));
                 }
                 case "PUT":
                 {
                     if (content == null) 
                         throw new Exception("content is not specified"); 
-                    MediaTypeHeaderValue mediaType = new MediaTypeHeaderValue("application/json");
                     StringContent stringContent = new StringContent(JsonSerializer.Serialize(content, _options),
-                        UTF8Encoding.UTF8, mediaType.MediaType);
-                    var response2 = await _client.PutAsync(url, stringContent); 
-                    return await Deserialize<T>(response2);   
+                        Encoding.UTF8, "application/json");
+                    return await Deserialize<T>(await _client.PutAsync(url, stringContent));
                 }
                 case "DELETE":
                 {
-                    var result2 = await _client.DeleteAsync(url); 
-                    return await Deserialize<T>(result2);
+                    return await Deserialize<T>(await _client.DeleteAsync(url));
                 }
                 // Method names are matched case-sensitively, so "get" lands here.
                 default:
