@@ -111,15 +111,15 @@ public class ComputeWinningViewModel : BaseViewModel
     public Command RemoveWinningByMultiplicatorCommand { get; set; }
     ITicketOrdersService _ticketOrdersService;
     IDistributorsService _distributorsService;
-    IPlatformsService _PlatformsService;
+    IPlatformsService _platformsService;
     public ComputeWinningViewModel(ITicketOrdersService ticketOrdersService, IDistributorsService distributorsService, IPlatformsService platformsService)
     {
         _ticketOrdersService = ticketOrdersService;
         _distributorsService = distributorsService;
-        _PlatformsService = platformsService;
+        _platformsService = platformsService;
         // Every member of FabricAlgorithm becomes a choice, in declared order. A new enum member
         // appears in the picker with no change here.
-        Algorithm = Enum.GetValues(typeof(FabricAlgorithm)).Cast<FabricAlgorithm>().ToList();
+        Algorithm = Enum.GetValues<FabricAlgorithm>().ToList();
         CustomWinnings = new ObservableCollection<CustomWinning>();
         WinningByMultiplicator = new ObservableCollection<CustomWinning>();
         ComputeCommand = new Command(async () =>
@@ -183,7 +183,7 @@ public class ComputeWinningViewModel : BaseViewModel
         }
         else if (dto.SubjectType == TicketOrderSubjectType.Platform)
         {
-            var responsePlatform = await _PlatformsService.GetPlatformDetailsAsync(dto.SubjectId);
+            var responsePlatform = await _platformsService.GetPlatformDetailsAsync(dto.SubjectId);
             if (responsePlatform.Body != null && responsePlatform.Success)
             {
                 setting = responsePlatform.Body.Settings;
@@ -309,25 +309,25 @@ public class ComputeWinningViewModel : BaseViewModel
         }
     }
 
-    public async Task RemoveCustomWinningAsync(CustomWinning cutom)
+    public async Task RemoveCustomWinningAsync(CustomWinning custom)
     {
         try
         {
             // Removing an item that is not in the collection returns false without throwing. The
             // catch only reports exceptions raised by the collection or its change handlers.
-            CustomWinnings.Remove(cutom);
+            CustomWinnings.Remove(custom);
         }
         catch (Exception ex)
         {
             await AlertService.DisplayAlertAsync(Translation.Translate("Error"), ex.Message ?? "");
         }
     }
-    public async Task RemoveWinningByMultiplicatorAsync(CustomWinning cutom)
+    public async Task RemoveWinningByMultiplicatorAsync(CustomWinning custom)
     {
         try
         {
             // As with fixed prizes, an absent item is ignored silently.
-            WinningByMultiplicator.Remove(cutom);
+            WinningByMultiplicator.Remove(custom);
         }
         catch (Exception ex)
         {

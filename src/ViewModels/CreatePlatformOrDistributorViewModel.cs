@@ -36,7 +36,7 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
         _distributorService = distributorService;
         CreatePlatformCommand = new Command(async () => await CreatePlatformAsync());
         CreateDistributorCommand = new Command(async () => await CreateDistributorAsync());
-        LoadMetaDataCommand = new Command(async () => await LoadMetatDataAsync());
+        LoadMetaDataCommand = new Command(async () => await LoadMetaDataAsync());
     }
 
     /// <summary>
@@ -64,13 +64,11 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
     /// Fills Platforms, Countries and Currencies for distributor or platform administrators; the
     /// lists are cleared before refilling, so repeated loads do not duplicate entries.
     /// </summary>
-    private async Task LoadMetatDataAsync()
+    private async Task LoadMetaDataAsync()
     {
         var preferences = RuntimeStorage.Instance().CurrentPreferences;
         var user = preferences?.AuthResponse?.Body;
         bool isDistributorOrPlatformAdmin = preferences != null && user != null && (user.ParentSubjectType == EntitySubjectType.Distributor || user.ParentSubjectType == EntitySubjectType.Platform);
-        // The value of MyParentEntityDetails is discarded; only reading the property happens here.
-        _ = RuntimeStorage.Instance().MyParentEntityDetails;
 
         // Users whose parent subject type is neither Distributor nor Platform get no lists, and
         // IsBusy is never set for them.
@@ -156,12 +154,12 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
         // outcome shows a fixed success alert.
         if (!response.Success)
         {
-            await AlertService.DisplayAlertAsync(Translation.Translate($"Error"), response.Error ?? "");
+            await AlertService.DisplayAlertAsync(Translation.Translate("Error"), response.Error ?? "");
         }
         else
         {
-            await AlertService.DisplayAlertAsync(Translation.Translate($"Success"),
-                $"OK");
+            await AlertService.DisplayAlertAsync(Translation.Translate("Success"),
+                "OK");
 
         }
 
@@ -196,12 +194,12 @@ public class CreatePlatformOrDistributorViewModel : BaseViewModel
         // success alert.
         if (response is { Success: false })
         {
-            await AlertService.DisplayAlertAsync(Translation.Translate($"Error"),response.Error ?? "");
+            await AlertService.DisplayAlertAsync(Translation.Translate("Error"),response.Error ?? "");
         }
         else
         {
-            await AlertService.DisplayAlertAsync(Translation.Translate($"Success"),
-                $"OK");
+            await AlertService.DisplayAlertAsync(Translation.Translate("Success"),
+                "OK");
 
         }
 
